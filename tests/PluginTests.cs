@@ -42,8 +42,7 @@ namespace Plugin.Tests
         {
             PluginContext.Operations = null;
 
-            var plugin = new EntryPoint();
-            plugin.Dispose();
+            new EntryPoint().Dispose();
 
             Assert.Contains(Lines, line => line.StartsWith("ERROR ") && line.Contains("NullReferenceException"));
             Assert.Equal("INFO Plugin stopped.", Lines.Last());
