@@ -33,7 +33,7 @@ namespace Plugin
                 Ixtano.Main.Run(subscriptions);
 
                 Log.Warning("Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}",
-                    "iiko-ixtano", "0.5.7", "dev");
+                    Consts.ProjectName, Consts.ReleaseVersion, Consts.ReleaseType);
             }
             catch (Exception e)
             {
@@ -53,26 +53,26 @@ namespace Plugin
         private static void InitializeLogger()
         {
             Log.Logger = new LoggerConfiguration()
-                .Enrich.WithProperty("ProjectName", "iiko-ixtano")
-                .Enrich.WithProperty("SourceName", "plugin")
-                .Enrich.WithProperty("ReleaseVersion", "0.5.7")
-                .Enrich.WithProperty("ReleaseType", "dev")
+                .Enrich.WithProperty("ProjectName", Consts.ProjectName)
+                .Enrich.WithProperty("SourceName", Consts.SourceName)
+                .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+                .Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
                 .WriteTo.Sentry(item =>
                 {
                     item.Dsn = "https://SENTRY_PUBLIC_KEY@sentry.example/49";
                     item.SendDefaultPii = true;
                     item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
                     item.MaxBreadcrumbs = 300;
-                    item.Environment = "dev";
-                    item.Release = "0.5.7";
+                    item.Environment = Consts.ReleaseType;
+                    item.Release = Consts.ReleaseVersion;
                     item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
                     // Information and above become breadcrumbs; only Warning and above are sent as
                     // Sentry events, which is why the start message is logged as a warning.
                     item.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
-                    item.DefaultTags.Add("ProjectName", "iiko-ixtano");
-                    item.DefaultTags.Add("SourceName", "plugin");
-                    item.DefaultTags.Add("ReleaseVersion", "0.5.7");
-                    item.DefaultTags.Add("ReleaseType", "dev");
+                    item.DefaultTags.Add("ProjectName", Consts.ProjectName);
+                    item.DefaultTags.Add("SourceName", Consts.SourceName);
+                    item.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+                    item.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
 
                     // Tags come from the host terminal and restaurant, so this needs the host
                     // operations to be available at load time.
